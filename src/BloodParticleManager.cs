@@ -24,14 +24,13 @@ public class BloodParticleManager : MonoBehaviour
 		spriteRoot.transform.localScale = Vector3.one * Random.Range (0.3f, 0.7f);
 		spriteRoot.transform.position = hitPos;
 		SpriteRenderer spr = spriteRoot.AddComponent<SpriteRenderer> ();
-		// Every branch sets the same sprite, so the random pick does not change the splash.
 		int randomIndex = Random.Range (0, 3);
 		switch (randomIndex) {
 		case 0:
-			spr.sprite = DataCenter.Instance.bloodGround3;
+			spr.sprite = DataCenter.Instance.bloodGround1;
 			break;
 		case 1:
-			spr.sprite = DataCenter.Instance.bloodGround3;
+			spr.sprite = DataCenter.Instance.bloodGround2;
 			break;
 		case 2:
 			spr.sprite = DataCenter.Instance.bloodGround3;

@@ -1,0 +1,16 @@
+public enum BodyType
+{
+    Head,
+    Trunk,
+    Hip,
+    FrontBigarm,
+    FrontForearm,
+    BackBigarm,
+    BackForearm,
+    FrontThigh,
+    FrontShank,
+    FrontShoes,
+    BackThigh,
+    BackShank,
+    BackShoes,
+}

@@ -1,0 +1,5 @@
+public enum EquipmentType
+{
+    Hat = 0,
+    Gun = 1,
+}

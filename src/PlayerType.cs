@@ -1,0 +1,6 @@
+public enum PlayerType
+{
+    Player,
+    Enemy,
+    Me = Player,
+}

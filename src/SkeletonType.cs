@@ -1,0 +1,5 @@
+public enum SkeletonType
+{
+    Man,
+    Woman,
+}
