@@ -45,11 +45,10 @@ public static class ANAMusic
         Track(id).PlayInBackground = playInBackground;
     }
 
-    // A negative right volume means the same as the left, as on the device.
     public static void setVolume(int id, float leftVolume, float rightVolume)
     {
         Track(id).LeftVolume = leftVolume;
-        Track(id).RightVolume = rightVolume < 0 ? leftVolume : rightVolume;
+        Track(id).RightVolume = rightVolume;
     }
 
     public static void seekTo(int id, int milliseconds)

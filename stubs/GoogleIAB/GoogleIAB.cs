@@ -45,11 +45,6 @@ public static class GoogleIAB
 
     public static void purchaseProduct(string sku)
     {
-        purchaseProduct(sku, "");
-    }
-
-    public static void purchaseProduct(string sku, string developerPayload)
-    {
         EngineHost.Later(() => GoogleIABManager.purchaseFailed("unpaid", 1));
     }
 
