@@ -358,7 +358,7 @@ public class SceneBuilder
 	{
 		Transform[] tiles = new Transform[2];
 		for (int i = 0; i < tiles.Length; i++) {
-			tiles [i] = Make (name + i, parent, new Vector3 (2 * halfWidth * i, 0, z)).transform;
+			tiles [i] = Make (name + i, parent, new Vector3 (halfWidth * i, 0, z)).transform;
 			tiles [i].gameObject.AddComponent<SpriteRenderer> ().sprite = Art ("background/" + name);
 		}
 		return tiles;
