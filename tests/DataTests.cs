@@ -34,17 +34,9 @@ public class DataTests : GameTest
 		StartData ();
 	}
 
-	/// <summary>
-	/// DbAccess.ReadFullTable, called late-bound: the tests project does not reference Mono.Data.Sqlite.
-	/// </summary>
-	static IDataReader ReadFullTable (DbAccess db, string table, string condition)
-	{
-		return (IDataReader)((dynamic)db).ReadFullTable (table, condition);
-	}
-
 	static int ReadInt (DbAccess db, string table, string column, string condition)
 	{
-		using (IDataReader reader = ReadFullTable (db, table, condition)) {
+		using (IDataReader reader = db.ReadFullTable (table, condition)) {
 			Assert.True (reader.Read ());
 			return reader.GetInt32 (reader.GetOrdinal (column));
 		}
@@ -56,7 +48,7 @@ public class DataTests : GameTest
 	static List<string> EquipmentRows (int eid, int id)
 	{
 		List<string> rows = new List<string> ();
-		using (IDataReader reader = ReadFullTable (DataCenter.Instance.ProfileDbAccess, "equipment", "where userid=1 and eid=" + eid + " and id=" + id)) {
+		using (IDataReader reader = DataCenter.Instance.ProfileDbAccess.ReadFullTable ("equipment", "where userid=1 and eid=" + eid + " and id=" + id)) {
 			while (reader.Read ()) {
 				rows.Add (reader.GetInt32 (reader.GetOrdinal ("inuse")) + "," + reader.GetInt32 (reader.GetOrdinal ("count")));
 			}
