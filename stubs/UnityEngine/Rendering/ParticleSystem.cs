@@ -36,8 +36,6 @@ namespace UnityEngine
 
             internal EmissionModule(ParticleSystem system) { this.system = system; }
 
-            public int burstCount => system.bursts.Length;
-
             public void SetBursts(Burst[] bursts) { system.bursts = (Burst[])bursts.Clone(); }
 
             public int GetBursts(Burst[] bursts)
