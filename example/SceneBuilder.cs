@@ -304,10 +304,7 @@ public class SceneBuilder
 	static T Part<T> (Transform parent, string name, Vector3 localPosition, BodyType bodyType, string sprite, int sortingOrder, bool flipX) where T : BodyComponent
 	{
 		GameObject go = Make (name, parent, localPosition);
-		SpriteRenderer renderer = go.AddComponent<SpriteRenderer> ();
-		renderer.sprite = Art (sprite);
-		renderer.sortingOrder = sortingOrder;
-		renderer.flipX = flipX;
+		AddRenderer (go, sprite, sortingOrder, flipX);
 		go.AddComponent<Rigidbody2D> ();
 		T part = go.AddComponent<T> ();
 		part.bodyType = bodyType;
@@ -316,7 +313,12 @@ public class SceneBuilder
 
 	static SpriteRenderer Renderer (Transform parent, string name, string sprite, int sortingOrder, bool flipX)
 	{
-		SpriteRenderer renderer = Make (name, parent, Vector3.zero).AddComponent<SpriteRenderer> ();
+		return AddRenderer (Make (name, parent, Vector3.zero), sprite, sortingOrder, flipX);
+	}
+
+	static SpriteRenderer AddRenderer (GameObject go, string sprite, int sortingOrder, bool flipX)
+	{
+		SpriteRenderer renderer = go.AddComponent<SpriteRenderer> ();
 		renderer.sprite = Art (sprite);
 		renderer.sortingOrder = sortingOrder;
 		renderer.flipX = flipX;

@@ -57,7 +57,7 @@ namespace UnityEngine
                 if (!gameObject.destroyed && ReferenceEquals(gameObject.transform.parentTransform, null)) Lifecycle.DestroyNow(gameObject);
             sceneObjects.Clear();
             prefabs.Clear();
-            playerPrefs.Clear();
+            PlayerPrefs.DeleteAll();
             pressedKeys.Clear();
             keysDown.Clear();
             invokes.Clear();

@@ -25,11 +25,6 @@ namespace UnityEngine
             return found;
         }
 
-        internal static bool Has(MonoBehaviour target, string name)
-        {
-            return Find(target.GetType(), name) != null;
-        }
-
         internal static void Send(MonoBehaviour target, string name, object argument = null)
         {
             MethodInfo method = Find(target.GetType(), name);

@@ -91,8 +91,7 @@ namespace UnityEngine
 
         public Vector3 TransformPoint(Vector3 point)
         {
-            Vector3 scale = localScale;
-            Vector3 local = localPosition + localRotation * new Vector3(scale.x * point.x, scale.y * point.y, scale.z * point.z);
+            Vector3 local = localPosition + localRotation * Vector3.Scale(localScale, point);
             return ReferenceEquals(parentTransform, null) ? local : parentTransform.TransformPoint(local);
         }
 
