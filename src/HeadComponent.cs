@@ -366,7 +366,7 @@ public class HeadComponent : BodyComponent
                 break;
         }
 
-        if (playerController.playerType == PlayerType.Player && MainGameUIManager.Instance.LevelType == LevelType.ShootTheKnife && hasEffect)
+        if (playerController.playerType == PlayerType.Player && MainGameUIManager.Instance!= null && MainGameUIManager.Instance.LevelType == LevelType.ShootTheKnife && hasEffect)
         {
             playerController.AddKnife(sprBlood1.transform, sprBlood1.sortingOrder, false);
         }
@@ -388,7 +388,7 @@ public class HeadComponent : BodyComponent
                 break;
         }
 
-        if (playerController.playerType == PlayerType.Player && MainGameUIManager.Instance.LevelType == LevelType.ShootTheKnife && hasEffect)
+        if (playerController.playerType == PlayerType.Player && MainGameUIManager.Instance!= null && MainGameUIManager.Instance.LevelType == LevelType.ShootTheKnife && hasEffect)
         {
             playerController.AddKnife(sprBlood2.transform, sprBlood2.sortingOrder, false);
         }

@@ -84,6 +84,19 @@ public class HitTests : GameTest
 		SpriteRenderer restored = Overlay (again.GetComponentInChildren<HeadComponent> (), 1);
 		Assert.True (restored.gameObject.activeSelf);
 		Assert.Equal ("blood/head2", restored.sprite.name);
+
+		// The player's Type2 and Type3 replayed where no main-game UI is up.
+		UnityEngine.Object.Destroy (Scene.CameraManager);
+		UnityEngine.Object.Destroy (Scene.MainGameUI.gameObject);
+		EngineHost.Step ();
+		foreach (int level in new[] { 2, 3 }) {
+			DataCenter.Instance.playerHeadWoundList.Clear ();
+			DataCenter.Instance.playerHeadWoundList.Add (new Wound { bodyType = BodyType.Head, woundLevel = level });
+			PlayerController player = Scene.BuildFighter (PlayerType.Player, 0);
+			player.gameObject.SetActive (true);
+			EngineHost.Step ();
+			Assert.Equal ("blood/head" + level, Overlay (player.GetComponentInChildren<HeadComponent> (), level - 1).sprite.name);
+		}
 	}
 
 	[Fact]
