@@ -46,7 +46,7 @@ public class AdsManager : MonoBehaviour
     }
     public IEnumerator IsReardAdsAvailable(GameObject obj)
     {
-        while(!UnityEngine.Advertisements.Advertisement.isInitialized || !UnityEngine.Advertisements.Advertisement.IsReady("video"))
+        while(!UnityEngine.Advertisements.Advertisement.isInitialized || !UnityEngine.Advertisements.Advertisement.IsReady("rewardedVideo"))
         {
             yield return new WaitForSeconds(0.5f);
         }

@@ -187,6 +187,10 @@ public class ServiceTests : GameTest
 		DataCenter.Instance.InitUserData ("1");
 		DataCenter.Instance.RefreshDifficulty ();
 		Scene.BuildFighters (0, 1);
+		AdvertisementHost.UnreadyPlacements.Add ("rewardedVideo"); // another placement's video is no reward
+		EngineHost.StepSeconds (0.6f);
+		Assert.False (videoButton.activeSelf);
+		AdvertisementHost.UnreadyPlacements.Clear ();
 		EngineHost.StepSeconds (0.6f);
 		Assert.True (videoButton.activeSelf);
 

@@ -20,7 +20,7 @@ namespace UnityEngine.Advertisements
 
         public static bool IsReady(string placement)
         {
-            return AdvertisementHost.Initialized;
+            return AdvertisementHost.Initialized && !AdvertisementHost.UnreadyPlacements.Contains(placement);
         }
 
         public static void Show(string placement, ShowOptions options)

@@ -1,4 +1,4 @@
-// Stands in for the Unity Ads plugin: the host-facing side (the result the next shown ad answers, the shown placements).
+// Stands in for the Unity Ads plugin: the host-facing side (the result the next shown ad answers, the placements not ready, the shown placements).
 using System.Collections.Generic;
 
 namespace UnityEngine.Advertisements
@@ -8,6 +8,7 @@ namespace UnityEngine.Advertisements
         public static ShowResult NextResult = ShowResult.Finished;
         internal static bool Initialized;
         internal static readonly List<string> Shown = new List<string>();
+        public static readonly List<string> UnreadyPlacements = new List<string>();
 
         public static IReadOnlyList<string> ShownPlacements
         {
@@ -21,6 +22,7 @@ namespace UnityEngine.Advertisements
                 NextResult = ShowResult.Finished;
                 Initialized = false;
                 Shown.Clear();
+                UnreadyPlacements.Clear();
             };
         }
     }
