@@ -15,6 +15,7 @@ public class ShadowScript : MonoBehaviour
 	void OnDestroy ()
 	{
 		Instance = null;
+		Destroy (mTex);
 	}
 
 	void Awake ()
