@@ -57,11 +57,11 @@ public class BigarmComponent : BodyComponent {
             playerController.AddCoinAndXp(Utility.BigarmShootAward, transform.position);
         }
 
-        Vector3 a = transform.InverseTransformPoint(bulletTransform.GetComponent<Bullet>().GetBulletHitPosition());
+        Vector3 hitPosition = transform.InverseTransformPoint(bulletTransform.GetComponent<Bullet>().GetBulletHitPosition());
 
         // Degrees 0 to 360 counterclockwise from local up; a hit straight to the left gives 90,
         // which falls in the first range.
-        float angle = Quaternion.FromToRotation(Vector3.up, a).eulerAngles.z;
+        float angle = Quaternion.FromToRotation(Vector3.up, hitPosition).eulerAngles.z;
 
         // An angle of exactly 0 matches no range below, so it keeps Front1.
         BigArmWound tw = BigArmWound.Front1;
@@ -130,12 +130,12 @@ public class BigarmComponent : BodyComponent {
         Vector3 position = Vector3.zero;
         Sprite image = null;
         Vector3 rotation = Vector3.zero;
-        bool hasKnife = false;
+        bool woundFlipX = false;
         // Enemy wounds start flipped and back wounds invert this, so front and back sprites always
         // face opposite ways on either side.
         if (playerController.playerType == PlayerType.Enemy)
         {
-            hasKnife = true;
+            woundFlipX = true;
         }
 
         bool isBack = false;
@@ -155,14 +155,14 @@ public class BigarmComponent : BodyComponent {
                 position = wound3_position;
                 image = bloodLimb1;
                 rotation = wound3_rotation;
-                hasKnife = !hasKnife;
+                woundFlipX = !woundFlipX;
                 isBack = true;
                 break;
             case BigArmWound.Back2:
                 position = wound4_position;
                 image = bloodLimb2;
                 rotation = wound4_rotation;
-                hasKnife = !hasKnife;
+                woundFlipX = !woundFlipX;
                 isBack = true;
                 break;
         }
@@ -183,7 +183,7 @@ public class BigarmComponent : BodyComponent {
         sp.sprite = image;
         // One above the limb so the wound draws over it.
         sp.sortingOrder = this.spriteRenderer.sortingOrder + 1;
-        sp.flipX = hasKnife;
+        sp.flipX = woundFlipX;
 
         // Only fresh hits get blood and a knife; wounds replayed from Start skip both.
         if (hasEffect) {

@@ -45,10 +45,10 @@ public class ForearmComponent : BodyComponent
     {
         playerController.BloodCount -= Utility.BloodForearmShoot;
 
-        Vector3 b = transform.InverseTransformPoint(bulletTransform.GetComponent<Bullet>().GetBulletHitPosition()); 
+        Vector3 hitPosition = transform.InverseTransformPoint(bulletTransform.GetComponent<Bullet>().GetBulletHitPosition()); 
         // Gives the z angle from local up to the hit point, in 0..360. For example, a hit straight
         // down gives 180, which falls in the first range.
-        float eular = Quaternion.FromToRotation(Vector3.up, b).eulerAngles.z;
+        float eular = Quaternion.FromToRotation(Vector3.up, hitPosition).eulerAngles.z;
         // Default for an angle of exactly 0, which neither range below includes.
         ForearmWound ftw = ForearmWound.Front2;
 

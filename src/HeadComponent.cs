@@ -114,8 +114,8 @@ public class HeadComponent : BodyComponent
             DataCenter.Instance.playerController.achieveHeadShot = true;
         }
 
-        Vector3 b = transform.InverseTransformPoint(bulletTransform.GetComponent<Bullet>().GetBulletHitPosition());
-        float eular = Quaternion.FromToRotation(Vector3.up, b).eulerAngles.z;
+        Vector3 hitPosition = transform.InverseTransformPoint(bulletTransform.GetComponent<Bullet>().GetBulletHitPosition());
+        float eular = Quaternion.FromToRotation(Vector3.up, hitPosition).eulerAngles.z;
 
         PlayerType ptype = playerController.playerType;
 
@@ -319,7 +319,7 @@ public class HeadComponent : BodyComponent
         {
             EffectManager.Instance.PlayShootEffect(EffectManager.EffectType.HeadShootBloodOmni, transform.position, Quaternion.identity);
             // Only living states yell.
-            if ((int)hwt < (int)HeadWoundType.Type4)//不是死亡状态
+            if (hwt < HeadWoundType.Type4)//不是死亡状态
             {
                 playerController.ShotYell();
             }

@@ -43,14 +43,14 @@ public class ShankComponent : BodyComponent
     /// Local offsets of each wound sprite on a man's lower leg. They are mirrored on x for the
     /// player's own character.
     /// </summary>
-    Vector3 position_man_1 = new Vector3(-0.015f, 0.277f, default);
+    Vector3 position_man_1 = new Vector3(-0.015f, 0.277f, 0);
     Vector3 rotation_man_1 = Vector3.zero;
-    Vector3 position_man_2 = new Vector3(-0.101f, -0.248f, default);
+    Vector3 position_man_2 = new Vector3(-0.101f, -0.248f, 0);
     Vector3 rotation_man_2 = Vector3.zero;
 
-    Vector3 position_man_3 = new Vector3(0.088f, 0.313f, default);
+    Vector3 position_man_3 = new Vector3(0.088f, 0.313f, 0);
     Vector3 rotation_man_3 = Vector3.zero;
-    Vector3 position_man_4 = new Vector3(0.125f, -0.193f, default);
+    Vector3 position_man_4 = new Vector3(0.125f, -0.193f, 0);
     Vector3 rotation_man_4 = Vector3.zero;
 
 
@@ -58,14 +58,14 @@ public class ShankComponent : BodyComponent
     /// Local offsets for a woman's lower leg. The 11.26 and 344.6 tilts are negated for the
     /// player's own character.
     /// </summary>
-    Vector3 position_woman_1 = new Vector3(0.022f, 0.294f, default);
+    Vector3 position_woman_1 = new Vector3(0.022f, 0.294f, 0);
     Vector3 rotation_woman_1 = new Vector3(0, 0, 11.26f);
-    Vector3 position_woman_2 = new Vector3(-0.038f, -0.3f, default);
+    Vector3 position_woman_2 = new Vector3(-0.038f, -0.3f, 0);
     Vector3 rotation_woman_2 = Vector3.zero;
 
-    Vector3 position_woman_3 = new Vector3(0, 0.293f, default);
+    Vector3 position_woman_3 = new Vector3(0, 0.293f, 0);
     Vector3 rotation_woman_3 = Vector3.zero;
-    Vector3 position_woman_4 = new Vector3(0.028f, -0.313f, default);
+    Vector3 position_woman_4 = new Vector3(0.028f, -0.313f, 0);
     Vector3 rotation_woman_4 = new Vector3(0, 0, 344.6f);
 
     // Use this for initialization
@@ -95,7 +95,7 @@ public class ShankComponent : BodyComponent
             Wound wd = woundList[i];
             if (wd.bodyType == bodyType)
             {
-                AddWound((ShankComponent.ShankWound)wd.woundLevel, false);
+                AddWound((ShankWound)wd.woundLevel, false);
             }
         }
     }
@@ -205,7 +205,7 @@ public class ShankComponent : BodyComponent
 
 
 
-        bool createKnifeFlag = false;
+        bool isBack = false;
 
 
         // If SkType is neither Man nor Woman, the sprite stays null and is placed at the origin.
@@ -229,14 +229,14 @@ public class ShankComponent : BodyComponent
                     limb = bloodLimb1;
                     rotation = rotation_man_3;
                     woundFlipX = !woundFlipX;
-                    createKnifeFlag = true;
+                    isBack = true;
                     break;
                 case ShankWound.Back2:
                     position = position_man_4;
                     limb = bloodLimb2;
                     rotation = rotation_man_4;
                     woundFlipX = !woundFlipX;
-                    createKnifeFlag = true;
+                    isBack = true;
                     break;
             }
         }
@@ -260,14 +260,14 @@ public class ShankComponent : BodyComponent
                     limb = bloodLimb1;
                     rotation = rotation_woman_3;
                     woundFlipX = !woundFlipX;
-                    createKnifeFlag = true;
+                    isBack = true;
                     break;
                 case ShankWound.Back2:
                     position = position_woman_4;
                     limb = bloodLimb2;
                     rotation = rotation_woman_4;
                     woundFlipX = !woundFlipX;
-                    createKnifeFlag = true;
+                    isBack = true;
                     break;
             }
         }
@@ -306,7 +306,7 @@ public class ShankComponent : BodyComponent
                 {
                     // Knives are only attached on the player's own character in ShootTheKnife
                     // levels. Only Back wounds pass true.
-                    playerController.AddKnife(bloodGameObject.transform, woundSpriteRenderer.sortingOrder, createKnifeFlag);
+                    playerController.AddKnife(bloodGameObject.transform, woundSpriteRenderer.sortingOrder, isBack);
                 }
             }
 

@@ -8,9 +8,9 @@ public class ShoesComponent : BodyComponent
 {
     Sprite bloodShoes;
 
-    Vector3 position_man = new Vector3(-0.045f,-0.07f,default);
+    Vector3 position_man = new Vector3(-0.045f,-0.07f,0);
     Vector3 rotation_man = new Vector3(0,0,12.8f);
-    Vector3 position_woman = new Vector3(0.011f, -0.043f, default);
+    Vector3 position_woman = new Vector3(0.011f, -0.043f, 0);
     Vector3 rotation_woman = Vector3.zero;
 
     // Use this for initialization

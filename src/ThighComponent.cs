@@ -31,14 +31,14 @@ public class ThighComponent : BodyComponent {
     private float angle3 = 260;
     private float angle4 = 360;
 
-    Vector3 position_man_1 = new Vector3(-0.102f, 0.14f, default);
+    Vector3 position_man_1 = new Vector3(-0.102f, 0.14f, 0);
     Vector3 rotation_man_1 = new Vector3(0,0, 12.8f);
-    Vector3 position_man_2 = new Vector3(-0.113f, -0.254f, default);
+    Vector3 position_man_2 = new Vector3(-0.113f, -0.254f, 0);
     Vector3 rotation_man_2 = new Vector3(0, 0, 7.735f);
 
-    Vector3 position_man_3 = new Vector3(0.088f, 0.313f, default);
+    Vector3 position_man_3 = new Vector3(0.088f, 0.313f, 0);
     Vector3 rotation_man_3 = Vector3.zero;
-    Vector3 position_man_4 = new Vector3(0.096f, -0.148f, default);
+    Vector3 position_man_4 = new Vector3(0.096f, -0.148f, 0);
     Vector3 rotation_man_4 = new Vector3(0, 0, 343.86f);
 
 
@@ -46,14 +46,14 @@ public class ThighComponent : BodyComponent {
     /// The woman's offsets match the man's except for Front2. The tilts are negated when the
     /// character is mirrored.
     /// </summary>
-    Vector3 position_woman_1 = new Vector3(-0.102f, 0.14f, default);
+    Vector3 position_woman_1 = new Vector3(-0.102f, 0.14f, 0);
     Vector3 rotation_woman_1 = new Vector3(0, 0, 12.8f);
-    Vector3 position_woman_2 = new Vector3(-0.089f, -0.251f, default);
+    Vector3 position_woman_2 = new Vector3(-0.089f, -0.251f, 0);
     Vector3 rotation_woman_2 = new Vector3(0, 0, 7.735f);
 
-    Vector3 position_woman_3 = new Vector3(0.088f, 0.313f, default);
+    Vector3 position_woman_3 = new Vector3(0.088f, 0.313f, 0);
     Vector3 rotation_woman_3 = Vector3.zero;
-    Vector3 position_woman_4 = new Vector3(0.096f, -0.148f, default);
+    Vector3 position_woman_4 = new Vector3(0.096f, -0.148f, 0);
     Vector3 rotation_woman_4 = new Vector3(0, 0, 343.86f);
 
     // Use this for initialization
@@ -71,7 +71,7 @@ public class ThighComponent : BodyComponent {
             Wound wd = woundList[i];
             if (wd.bodyType == bodyType)
             {
-                AddWound((ThighComponent.ThighWound)wd.woundLevel, false);
+                AddWound((ThighWound)wd.woundLevel, false);
             }
         }
     }
@@ -167,7 +167,7 @@ public class ThighComponent : BodyComponent {
             woundFlipX = true;
         }
 
-        bool createKnifeFlag = false;
+        bool isBack = false;
 
 
         if (playerController.SkType == SkeletonType.Man)
@@ -190,14 +190,14 @@ public class ThighComponent : BodyComponent {
                 limb = bloodLimb1;
                 rotation = rotation_man_3;
                 woundFlipX = !woundFlipX;
-                createKnifeFlag = true;
+                isBack = true;
                 break;
             case ThighWound.Back2:
                 position = position_man_4;
                 limb = bloodLimb2;
                 rotation = rotation_man_4;
                 woundFlipX = !woundFlipX;
-                createKnifeFlag = true;
+                isBack = true;
                 break;
         }
         }
@@ -221,14 +221,14 @@ public class ThighComponent : BodyComponent {
                     limb = bloodLimb1;
                     rotation = rotation_woman_3;
                     woundFlipX = !woundFlipX;
-                    createKnifeFlag = true;
+                    isBack = true;
                     break;
                 case ThighWound.Back2:
                     position = position_woman_4;
                     limb = bloodLimb2;
                     rotation = rotation_woman_4;
                     woundFlipX = !woundFlipX;
-                    createKnifeFlag = true;
+                    isBack = true;
                     break;
             }
         }
@@ -264,7 +264,7 @@ public class ThighComponent : BodyComponent {
             {
                 if (MainGameUIManager.Instance.LevelType == LevelType.ShootTheKnife)
                 {
-                    playerController.AddKnife(bloodGameObject.transform, woundSpriteRenderer.sortingOrder, createKnifeFlag);
+                    playerController.AddKnife(bloodGameObject.transform, woundSpriteRenderer.sortingOrder, isBack);
                 }
             }
         }

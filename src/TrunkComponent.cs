@@ -52,12 +52,12 @@ public class TrunkComponent : BodyComponent
 
 
     //刀相关位置
-    Vector3 position_man_1 = new Vector3(-0.112f, 0.273f, default);
-    Vector3 position_man_2 = new Vector3(-0.124f, -0.047f, default);
-    Vector3 position_man_3 = new Vector3(-0.169f, -0.441f, default);
-    Vector3 position_man_4 = new Vector3(0.164f, -0.549f, default);
-    Vector3 position_man_5 = new Vector3(0.206f, -0.113f, default);
-    Vector3 position_man_6 = new Vector3(0.246f, 0.275f, default);
+    Vector3 position_man_1 = new Vector3(-0.112f, 0.273f, 0);
+    Vector3 position_man_2 = new Vector3(-0.124f, -0.047f, 0);
+    Vector3 position_man_3 = new Vector3(-0.169f, -0.441f, 0);
+    Vector3 position_man_4 = new Vector3(0.164f, -0.549f, 0);
+    Vector3 position_man_5 = new Vector3(0.206f, -0.113f, 0);
+    Vector3 position_man_6 = new Vector3(0.246f, 0.275f, 0);
     Vector3 rotation_man_1 = Vector3.zero;
     Vector3 rotation_man_2 = Vector3.zero;
     Vector3 rotation_man_3 = Vector3.zero;
@@ -67,12 +67,12 @@ public class TrunkComponent : BodyComponent
 
 
     //刀相关位置
-    Vector3 position_woman_1 = new Vector3(-0.233f, 0.263f, default);
-    Vector3 position_woman_2 = new Vector3(-0.156f, -0.079f, default);
-    Vector3 position_woman_3 = new Vector3(-0.100f, -0.450f, default);
-    Vector3 position_woman_4 = new Vector3(0.051f, -0.435f, default);
-    Vector3 position_woman_5 = new Vector3(0.071f, -0.127f, default);
-    Vector3 position_woman_6 = new Vector3(0.190f, 0.275f, default);
+    Vector3 position_woman_1 = new Vector3(-0.233f, 0.263f, 0);
+    Vector3 position_woman_2 = new Vector3(-0.156f, -0.079f, 0);
+    Vector3 position_woman_3 = new Vector3(-0.100f, -0.450f, 0);
+    Vector3 position_woman_4 = new Vector3(0.051f, -0.435f, 0);
+    Vector3 position_woman_5 = new Vector3(0.071f, -0.127f, 0);
+    Vector3 position_woman_6 = new Vector3(0.190f, 0.275f, 0);
     Vector3 rotation_woman_1 = new Vector3(0, 0 ,350);
     Vector3 rotation_woman_2 = Vector3.zero;
     Vector3 rotation_woman_3 = new Vector3(0, 0, 9.13f);
@@ -219,7 +219,7 @@ public class TrunkComponent : BodyComponent
         // Offset added to the torso's sortingOrder, so wounds draw one step above it.
         int sortingOrder = 1;
 
-        bool createKnifeFlag = false;
+        bool isBack = false;
 
 
         if (playerController.SkType == SkeletonType.Man)
@@ -246,20 +246,20 @@ public class TrunkComponent : BodyComponent
                     position = position_man_4;
                     rotation = rotation_man_4;
                     limb = blood4;
-                    // Blood4 to Blood6 are the back-side spots, and only these request a knife.
-                    createKnifeFlag = true;
+                    // Blood4 to Blood6 are the back-side spots, and only these get a back-facing knife.
+                    isBack = true;
                     break;
                 case TrunkWoundType.Blood5:
                     position = position_man_5;
                     rotation = rotation_man_5;
                     limb = blood5;
-                    createKnifeFlag = true;
+                    isBack = true;
                     break;
                 case TrunkWoundType.Blood6:
                     position = position_man_6;
                     rotation = rotation_man_6;
                     limb = blood6;
-                    createKnifeFlag = true;
+                    isBack = true;
                     break;
             }
         }
@@ -287,19 +287,19 @@ public class TrunkComponent : BodyComponent
                     position = position_woman_4;
                     rotation = rotation_woman_4;
                     limb = blood4;
-                    createKnifeFlag = true;
+                    isBack = true;
                     break;
                 case TrunkWoundType.Blood5:
                     position = position_woman_5;
                     rotation = rotation_woman_5;
                     limb = blood5;
-                    createKnifeFlag = true;
+                    isBack = true;
                     break;
                 case TrunkWoundType.Blood6:
                     position = position_woman_6;
                     rotation = rotation_woman_6;
                     limb = blood6;
-                    createKnifeFlag = true;
+                    isBack = true;
                     break;
             }
         }
@@ -342,7 +342,7 @@ public class TrunkComponent : BodyComponent
                 {
                     // A knife is attached only on the player's own character in ShootTheKnife
                     // levels.
-                    playerController.AddKnife(bloodGameObject.transform, woundSpriteRenderer.sortingOrder, createKnifeFlag);
+                    playerController.AddKnife(bloodGameObject.transform, woundSpriteRenderer.sortingOrder, isBack);
                 }
             }
         }
