@@ -91,7 +91,7 @@ public class DataCenter : MonoBehaviour
     public bool needContinue;
     public DbAccess ProfileDbAccess { get { return profileDbAccess; } }
 	public DbAccess BuildinDbAccess { get { return buildinDbAccess; } }
-	private static string BUIDIN_DBKEY = "buildin_db_key";
+	private static string BUILDIN_DBKEY = "buildin_db_key";
 	public Profile CurrentProfile{ get{ return currentProfile; } }
 	public Shop CurrentShop{ get{ return currentShop; } }
 	public EnemyDifficulty CurrentDifficulty{ get{ return currentDifficulty; } }
@@ -105,15 +105,15 @@ public class DataCenter : MonoBehaviour
 		string profilePath = Application.persistentDataPath + "/profile.db";
 		Debug.Log (profilePath);
 		if (!File.Exists (profilePath)) {
-			TextAsset i = Resources.Load ("database/profile", typeof(TextAsset)) as TextAsset;
-			File.WriteAllBytes (profilePath, i.bytes);
+			TextAsset asset = Resources.Load ("database/profile", typeof(TextAsset)) as TextAsset;
+			File.WriteAllBytes (profilePath, asset.bytes);
 		}
 		profileDbAccess = new DbAccess ("Data Source=" + profilePath);
 		int localValue = Utility.VersionNameToVersionCode (Application.version);
-		if (!PlayerPrefs.HasKey (BUIDIN_DBKEY) || PlayerPrefs.GetInt (BUIDIN_DBKEY) < localValue || !File.Exists(buildinPath)) {
-			TextAsset i = Resources.Load ("database/buildin", typeof(TextAsset)) as TextAsset;
-			File.WriteAllBytes (buildinPath, i.bytes);
-			PlayerPrefs.SetInt (BUIDIN_DBKEY, localValue);
+		if (!PlayerPrefs.HasKey (BUILDIN_DBKEY) || PlayerPrefs.GetInt (BUILDIN_DBKEY) < localValue || !File.Exists(buildinPath)) {
+			TextAsset asset = Resources.Load ("database/buildin", typeof(TextAsset)) as TextAsset;
+			File.WriteAllBytes (buildinPath, asset.bytes);
+			PlayerPrefs.SetInt (BUILDIN_DBKEY, localValue);
 		}
 		buildinDbAccess = new DbAccess ("Data Source=" + buildinPath);
 
@@ -185,8 +185,7 @@ public class DataCenter : MonoBehaviour
 
     public void BuyProduct(String pid)
     {
-        string p = pid;
-        GoogleIAB.purchaseProduct(p);
+        GoogleIAB.purchaseProduct(pid);
     }
     public Action buyLivesCallback;
     void OnEnable()

@@ -12,9 +12,9 @@ public class Gun
 
 	public void SaveToDatabase ()
 	{
-		int a = DataCenter.Instance.ProfileDbAccess.UpdateInto ("equipment", new string[]{ "inuse", "count" }, new int[]{ inuse, ownCount }, " userid=" + DataCenter.Instance.CurrentProfile.userid + " and id=" + id + " and eid=1");
-		if (a <= 0) {
-			using (DataCenter.Instance.ProfileDbAccess.InsertIntoSpecific ("equipment", new string[]{ "eid", "id", "inuse", "count","userid" }, new string[]{ 1 + string.Empty, id + string.Empty, inuse + string.Empty, ownCount + string.Empty,DataCenter.Instance.CurrentProfile.userid })) {
+		int result = DataCenter.Instance.ProfileDbAccess.UpdateInto ("equipment", new string[]{ "inuse", "count" }, new int[]{ inuse, ownCount }, " userid=" + DataCenter.Instance.CurrentProfile.userid + " and id=" + id + " and eid=1");
+		if (result <= 0) {
+			using (DataCenter.Instance.ProfileDbAccess.InsertIntoSpecific ("equipment", new string[]{ "eid", "id", "inuse", "count","userid" }, new string[]{ (int)EquipmentType.Gun + string.Empty, id + string.Empty, inuse + string.Empty, ownCount + string.Empty,DataCenter.Instance.CurrentProfile.userid })) {
 			}
 		}
 

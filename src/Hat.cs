@@ -17,7 +17,7 @@ public class Hat
 	/// </summary>
 	public void SaveToDatabase ()
 	{
-		int reuslt = DataCenter.Instance.ProfileDbAccess.UpdateInto ("equipment", 
+		int result = DataCenter.Instance.ProfileDbAccess.UpdateInto ("equipment", 
 			                     new string[] {
 				"inuse",
 				"count"
@@ -28,7 +28,7 @@ public class Hat
 			}, " userid=" + DataCenter.Instance.CurrentProfile.userid +
 		                     " and id=" + this.id + " and eid=0");
 		// this id's hat hasn't been saved,save it!
-		if (reuslt <= 0) {
+		if (result <= 0) {
 			using (DataCenter.Instance.ProfileDbAccess.InsertIntoSpecific (
 				"equipment",
 				new string[] {
@@ -39,7 +39,7 @@ public class Hat
 					"userid"
 				},
 				new string[] {
-					0 + string.Empty,
+					(int)EquipmentType.Hat + string.Empty,
 					this.id + string.Empty,
 					this.inuse + string.Empty,
 					this.ownCount + string.Empty,
