@@ -20,10 +20,9 @@ public class BackgroundManager : MonoBehaviour
 
 	void Start ()
 	{
-		string tempSceneName = UnityEngine.SceneManagement.SceneManager.GetActiveScene().name;
 		// In the main game scene the layers stay still; OnEnable has already set the shadow and
 		// footsteps.
-		if (tempSceneName == Utility.MainGameSceneName) {
+		if (UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == Utility.MainGameSceneName) {
 			this.enabled = false;
 		}
 	}

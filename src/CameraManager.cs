@@ -11,7 +11,7 @@ public class CameraManager : MonoBehaviour
 	private Camera mainCamera;
 	private PlayerController pController;
 	private PlayerController eController;
-	private float distanceFractor;
+	private float distanceFactor;
 	private Vector3 startPosition;
 	/// <summary>
 	/// The bounds only ever grow, so the view never zooms back in during a fight.
@@ -41,7 +41,7 @@ public class CameraManager : MonoBehaviour
 		Utility.CameraDistance = Mathf.Abs (this.startPosition.z);
 		// tan(fov/2) times aspect gives half the visible width per unit of distance; for fov 60
 		// and aspect 16/9 that is about 1.03.
-		distanceFractor = Mathf.Tan (Mathf.PI * this.mainCamera.fieldOfView / 360) * this.mainCamera.aspect;
+		distanceFactor = Mathf.Tan (Mathf.PI * this.mainCamera.fieldOfView / 360) * this.mainCamera.aspect;
 		if (MainGameUIManager.Instance.LevelType == LevelType.ShootTheBottleOnTree) {
 			this.mainCamera.transform.position = new Vector3 (0, 0, -30);
 			Utility.CameraDistance = Mathf.Abs (this.mainCamera.transform.position.z);
@@ -62,7 +62,7 @@ public class CameraManager : MonoBehaviour
 		float centerY = startPosition.y;
 		// Distance needed for the span to fill the view: a span of 20 with a factor of 1.03 gives
 		// z of about 9.7.
-		float z = (maxPositionX - minPositionX) / 2.0f / distanceFractor;
+		float z = (maxPositionX - minPositionX) / 2.0f / distanceFactor;
 
 		// Time.time grows past 1 after the first second, so the lerp from then on snaps straight
 		// to the target.

@@ -50,14 +50,14 @@ public class EffectManager : MonoBehaviour
 	void Start ()
 	{
 		for (int i = 0; i < PreloadEffectCapacity; i++) {
-			MakeEffectWraper (EffectType.Bullet_SoftGround, true);
-			MakeEffectWraper (EffectType.Pistol_Shoot, true);
-			MakeEffectWraper (EffectType.HeadShootBloodDirectional, true);
-			MakeEffectWraper (EffectType.HeadShootBloodOmni, true);
-			MakeEffectWraper (EffectType.BodyShootBlood, true);
-			MakeEffectWraper (EffectType.BottleBroken, true);
-			MakeEffectWraper (EffectType.KnifeShoot, true);
-			MakeEffectWraper (EffectType.AppleBroken, true);
+			MakeEffectWrapper (EffectType.Bullet_SoftGround, true);
+			MakeEffectWrapper (EffectType.Pistol_Shoot, true);
+			MakeEffectWrapper (EffectType.HeadShootBloodDirectional, true);
+			MakeEffectWrapper (EffectType.HeadShootBloodOmni, true);
+			MakeEffectWrapper (EffectType.BodyShootBlood, true);
+			MakeEffectWrapper (EffectType.BottleBroken, true);
+			MakeEffectWrapper (EffectType.KnifeShoot, true);
+			MakeEffectWrapper (EffectType.AppleBroken, true);
 		}
 	}
 
@@ -65,23 +65,23 @@ public class EffectManager : MonoBehaviour
 	/// Builds one instance and registers its queue even when it is not enqueued, so the wrapper can
 	/// return itself to that queue after it ends.
 	/// </summary>
-	private ParticleWrapper MakeEffectWraper (EffectType et, bool enqueue = false)
+	private ParticleWrapper MakeEffectWrapper (EffectType et, bool enqueue = false)
 	{
-		ParticleWrapper ret = null;
+		ParticleWrapper prefab = null;
 		float duration = 3;
-		Queue<ParticleWrapper> temp = null;
+		Queue<ParticleWrapper> queue = null;
 		if (effectDictionary.ContainsKey (et)) {
-			temp = effectDictionary [et];
+			queue = effectDictionary [et];
 		} else {
-			temp = new Queue<ParticleWrapper> ();
-			effectDictionary.Add (et, temp);
+			queue = new Queue<ParticleWrapper> ();
+			effectDictionary.Add (et, queue);
 		}
-		ret = effectPrefabArray [(int)et];
+		prefab = effectPrefabArray [(int)et];
 		duration = effectDurationArray [(int)et];
-		ParticleWrapper part = Instantiate (ret);
+		ParticleWrapper part = Instantiate (prefab);
 		part.transform.SetParent (transform);
 		part.transform.localScale = Vector3.one;
-		part.Init (temp, enqueue);
+		part.Init (queue, enqueue);
 		part.SetDuration (duration);
 		return part;
 	}
@@ -100,7 +100,7 @@ public class EffectManager : MonoBehaviour
 		if (queue != null && queue.Count > 0) {
 			part = queue.Dequeue ();
 		} else {
-			part = MakeEffectWraper (eType);
+			part = MakeEffectWrapper (eType);
 		}
 		part.transform.SetParent (parent);
 		part.transform.rotation = rotation;
@@ -122,7 +122,7 @@ public class EffectManager : MonoBehaviour
 		if (queue != null && queue.Count > 0) {
 			part = queue.Dequeue ();
 		} else {
-			part = MakeEffectWraper (eType);
+			part = MakeEffectWrapper (eType);
 		}
 		part.transform.rotation = rotation;
 		part.Play (position);
@@ -142,7 +142,7 @@ public class EffectManager : MonoBehaviour
 		if (queue != null && queue.Count > 0) {
 			part = queue.Dequeue ();
 		} else {
-			part = MakeEffectWraper (EffectType.CoinBurst);
+			part = MakeEffectWrapper (EffectType.CoinBurst);
 		}
 		ParticleSystem particle = part.GetComponent<ParticleSystem> ();
 		ParticleSystem.Burst burst = new ParticleSystem.Burst ();

@@ -20,8 +20,8 @@ public class ParticleWrapper : MonoBehaviour
 		particle = gameObject.GetComponent<ParticleSystem> ();
 		gameObject.SetActive (false);
 		queue = pQueue;
-		ParticleSystem.Particle[] a = new ParticleSystem.Particle[100];
-		particle.GetParticles (a);
+		ParticleSystem.Particle[] particles = new ParticleSystem.Particle[100];
+		particle.GetParticles (particles);
 		if (enqueue) {
 			queue.Enqueue (this);
 		}

@@ -41,7 +41,7 @@ public class ShadowScript : MonoBehaviour
 	/// </summary>
 	public LayerMask GetLayerMask (int layer)
 	{
-		LayerMask ret = (LayerMask)0;
+		LayerMask ret = 0;
 		ret = ret | (1 << (layer & 31));
 		return ret;
 	}
